@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Tutorial : MonoBehaviour
+{
+
+	/// <summary>
+	/// Awake sets mode 3 even when this scene opens without Splash.
+	/// </summary>
+	void Awake() {
+		PlayerPrefs.SetInt(Constants.GAME_MODE, 3);
+		Debug.Log (PlayerPrefs.GetInt(Constants.GAME_MODE));
+	}
+
+}
