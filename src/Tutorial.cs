@@ -8,6 +8,7 @@ public class Tutorial : MonoBehaviour
 	/// </summary>
 	void Awake() {
 		PlayerPrefs.SetInt(Constants.GAME_MODE, 3);
+		PlayerPrefs.SetInt(Constants.PLAYED_BEFORE, 1);
 		Debug.Log (PlayerPrefs.GetInt(Constants.GAME_MODE));
 	}
 
