@@ -40,9 +40,6 @@ public class ScoreKeeper : MonoBehaviour {
 		// worth 3, 1 and 4 give 8 in mode 0 and 16 otherwise.
 		int mode = PlayerPrefs.GetInt (Constants.GAME_MODE) == 0 ? 1 : 2;
 		int value = 0;
-		// The counter rises on each call, so wrongWordFound also adds to wordsFound through this
-		// method.
-		wordsFound++;
 		foreach(char letter in word){
 			// Every character must be a key of LETTER_VALUES, including its case, or the
 			// dictionary lookup throws.
@@ -74,6 +71,7 @@ public class ScoreKeeper : MonoBehaviour {
 
 	public void wordFound(string word){
 		cacheComponents ();
+		wordsFound++;
 		int pointsAwarded = calculateValue (word);
 		score = score + pointsAwarded;
 		if (gameMode == GameMode.QuickFire) {
@@ -125,6 +123,7 @@ public class ScoreKeeper : MonoBehaviour {
 	}
 
 	void GameOver(string finalTime){
+		cacheComponents ();
 		time.text = finalTime;
 		dataStorage.DataStorage.updateScore (score);
 	}

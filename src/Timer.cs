@@ -15,6 +15,7 @@ public class Timer : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		total_remaining_time_in_seconds = total_default_time_in_seconds;
+		gameMode = (GameMode) PlayerPrefs.GetInt (Constants.GAME_MODE);
 	}
 
 	public void reset(){
@@ -56,12 +57,10 @@ public class Timer : MonoBehaviour {
 		// Minutes are folded into the seconds, so 75.4 seconds left shows as 75:40, the right
 		// field being the first two millisecond digits.
 		string minutes = ((time.Seconds + (offsetMin*60)).ToString ()).PadLeft (2,'0');
-		string miliseconds = (time.Milliseconds.ToString ()).PadLeft(2, '0').Substring(0, 2);
+		string miliseconds = (time.Milliseconds.ToString ()).PadLeft(3, '0').Substring(0, 2);
 		timer.text = String.Format("{0}:{1}",  minutes, miliseconds);
 
-		// Only the seconds part is tested, so with more than a minute left the warning flickers
-		// at, for example, 65 seconds.
-		if (time.Seconds < 10) {
+		if (time.TotalSeconds < 10) {
 			timerAnimatior.SetBool ("timeLow", true);
 		} else {
 			timerAnimatior.SetBool ("timeLow", false);

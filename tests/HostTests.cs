@@ -171,7 +171,45 @@ public class HostTests {
 			Assert.InRange (before - timeLeft (), mode == "PlayDefault" ? 9 : -1, mode == "PlayDefault" ? 11 : 1);
 			run ("wait 1");
 			Assert.Equal (rest, GameObject.Find ("Main Camera").transform.position);
+			swipeFirstWord ();
+			Assert.Equal ("1", find<Text> ("words found").text);
 		}
+	}
+
+	[Fact]
+	public void SpeedStreamSpeedsUpAtEachTenSecondMark () {
+		foreach (string mode in new [] { "PlaySpeedStream", "PlayDefault" }) {
+			play (mode);
+			scroll track = find<scroll> ("LetterTrack");
+			float speed = track.speed;
+			run ("wait 9");
+			Assert.Equal (speed, track.speed);
+			run ("wait 1");
+			Assert.Equal (speed + (mode == "PlayDefault" ? 0 : track.speedStep), track.speed, 4);
+		}
+	}
+
+	[Fact]
+	public void TimeDisplayShowsHundredthsAndWarnsUnderTenSeconds () {
+		play ("PlayDefault");
+		Timer timer = find<Timer> ("UI");
+		foreach (float left in new [] { 65, 9, 7.055f }) {
+			timer.total_default_time_in_seconds = left + Host.FRAME;
+			timer.reset ();
+			run ("wait " + Host.FRAME.ToString (CultureInfo.InvariantCulture));
+			Assert.Equal (left < 10, find<Animator> ("time_display").GetBool ("timeLow"));
+		}
+		Assert.Equal ("07:05", find<Text> ("time_display").text);
+	}
+
+	[Fact]
+	public void GameWithNoWordEndsOnTheGameOverScreen () {
+		play ("PlayMinuteMania");
+		Social.bestScores.Clear ();
+		endGame ();
+		Assert.True (find<Canvas> ("GameOver").enabled);
+		Assert.Equal ("0:00", find<Text> ("Time").text);
+		Assert.Equal (0, Social.bestScores["leaderboard_minute_mania"]);
 	}
 
 	[Fact]
