@@ -64,10 +64,10 @@ public class HostTests {
 	/// <summary>
 	/// Ends the game at once and waits through the outro.
 	/// </summary>
-	static string endGame () {
+	static void endGame () {
 		find<Timer> ("UI").total_default_time_in_seconds = 0.1f;
 		find<Timer> ("UI").reset ();
-		return run ("wait 10");
+		run ("wait 10");
 	}
 
 	[Fact]
