@@ -173,14 +173,6 @@ namespace UnityEngine {
 			return gameObject.GetComponent<T> ();
 		}
 
-		public T[] GetComponents<T> () {
-			return gameObject.GetComponents<T> ();
-		}
-
-		public T GetComponentInChildren<T> () {
-			return gameObject.GetComponentInChildren<T> ();
-		}
-
 		public void SendMessage (string methodName, object value = null) {
 			gameObject.SendMessage (methodName, value);
 		}
