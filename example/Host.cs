@@ -105,9 +105,10 @@ public static class Host {
 				Console.WriteLine (item.gameObject.name + ": " + (((Toggle) item).isOn ? "on" : "off"));
 			}
 		}
-		GameObject camera = GameObject.Find ("Main Camera");
-		if (camera != null) {
-			IEnumerable<Letter> inView = UnityEngine.Object.FindObjectsOfType<Letter> ().Where (l => Math.Abs (camera.GetComponent<Camera> ().WorldToViewportPoint (l.transform.position).x - 0.5f) <= 0.5f);
+		GameObject cameraObject = GameObject.Find ("Main Camera");
+		if (cameraObject != null) {
+			Camera camera = cameraObject.GetComponent<Camera> ();
+			IEnumerable<Letter> inView = UnityEngine.Object.FindObjectsOfType<Letter> ().Where (l => Math.Abs (camera.WorldToViewportPoint (l.transform.position).x - 0.5f) <= 0.5f);
 			foreach (IGrouping<int, Letter> row in inView.GroupBy (l => l.row).OrderBy (r => r.Key)) {
 				Console.WriteLine ("row " + row.Key + ": " + string.Join (" ", row.OrderBy (l => l.col).Select (l => l.col + ":" + l.getLetter () + (l.isAllUsedUp ? "*" : ""))));
 			}

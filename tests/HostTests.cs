@@ -48,11 +48,20 @@ public class HostTests {
 		return float.Parse (find<Text> ("time_display").text.Replace (':', '.'), CultureInfo.InvariantCulture);
 	}
 
+	static readonly string oneFrame = "wait " + Host.FRAME.ToString (CultureInfo.InvariantCulture);
+
+	/// <summary>
+	/// The letters of column col, rows 0, 2 and 4, where the first word path of a board lies.
+	/// </summary>
+	static string firstPath (int col) {
+		return string.Concat (new [] { 0, 2, 4 }.Select (row => find<Letter> ("Letter-" + col + "-" + row).getLetter ()));
+	}
+
 	/// <summary>
 	/// Swipes the first word path (column 1, rows 0, 2 and 4 of the first board) and gives its word.
 	/// </summary>
 	static string swipeFirstWord () {
-		string word = string.Concat (new [] { 0, 2, 4 }.Select (row => find<Letter> ("Letter-1-" + row).getLetter ()));
+		string word = firstPath (1);
 		run ("swipe 1,0 1,2 1,4");
 		return word;
 	}
@@ -62,12 +71,11 @@ public class HostTests {
 	}
 
 	/// <summary>
-	/// Ends the game at once and waits through the outro.
+	/// Leaves a tenth of a second on the timer.
 	/// </summary>
-	static void endGame () {
+	static void runOutOfTime () {
 		find<Timer> ("UI").total_default_time_in_seconds = 0.1f;
 		find<Timer> ("UI").reset ();
-		run ("wait 10");
 	}
 
 	[Fact]
@@ -109,7 +117,7 @@ public class HostTests {
 		string output = run ("press PlayDefault");
 		string shown = string.Empty;
 		for (int frame = 0; frame < 160; frame++) {
-			output += run ("wait " + Host.FRAME.ToString (CultureInfo.InvariantCulture));
+			output += run (oneFrame);
 			string text = GameObject.Find ("CountDown").transform.Find ("Text").GetComponent<Text> ().text;
 			shown += shown.EndsWith (text) ? string.Empty : text;
 		}
@@ -131,7 +139,6 @@ public class HostTests {
 		Assert.NotNull (GameObject.Find ("Letter-13-9"));
 		Assert.Null (GameObject.Find ("Letter-14-0"));
 		WordHelper words = new WordHelper ();
-		Func<int, string> firstPath = col => string.Concat (new [] { 0, 2, 4 }.Select (row => find<Letter> ("Letter-" + col + "-" + row).getLetter ()));
 		Assert.True (words.isWord (firstPath (1)));
 		run ("wait 5");
 		Assert.NotNull (GameObject.Find ("Letter-27-9"));
@@ -196,7 +203,7 @@ public class HostTests {
 		foreach (float left in new [] { 65, 9, 7.055f }) {
 			timer.total_default_time_in_seconds = left + Host.FRAME;
 			timer.reset ();
-			run ("wait " + Host.FRAME.ToString (CultureInfo.InvariantCulture));
+			run (oneFrame);
 			Assert.Equal (left < 10, find<Animator> ("time_display").GetBool ("timeLow"));
 		}
 		Assert.Equal ("07:05", find<Text> ("time_display").text);
@@ -206,7 +213,8 @@ public class HostTests {
 	public void GameWithNoWordEndsOnTheGameOverScreen () {
 		play ("PlayMinuteMania");
 		Social.bestScores.Clear ();
-		endGame ();
+		runOutOfTime ();
+		run ("wait 10");
 		Assert.True (find<Canvas> ("GameOver").enabled);
 		Assert.Equal ("0:00", find<Text> ("Time").text);
 		Assert.Equal (0, Social.bestScores["leaderboard_minute_mania"]);
@@ -217,8 +225,7 @@ public class HostTests {
 		play ("PlayDefault");
 		Social.bestScores.Clear ();
 		string word = swipeFirstWord ();
-		find<Timer> ("UI").total_default_time_in_seconds = 0.1f;
-		find<Timer> ("UI").reset ();
+		runOutOfTime ();
 		Assert.Contains ("animation: slide", run ("wait 0.2"));
 		Assert.Equal ("00:00", find<Text> ("time_display").text);
 		float x = GameObject.Find ("LetterTrack").transform.position.x;
@@ -292,7 +299,8 @@ public class HostTests {
 		string[] shown = new string[3];
 		for (int game = 0; game < 3; game++) {
 			swipeFirstWord ();
-			endGame ();
+			runOutOfTime ();
+		run ("wait 10");
 			shown[game] = run ("press PlayAgain", "wait 5.2");
 		}
 		Assert.DoesNotContain ("ad: interstitial shown", shown[0]);
