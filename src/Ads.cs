@@ -15,6 +15,9 @@ public class Ads : MonoBehaviour {
 
 	public static void loadBanner(){
 		adUnitId = "YOUR_BANNER_AD_UNIT_ID";
+		if (bannerView != null) {
+			bannerView.Destroy ();
+		}
 		bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
 		request = new AdRequest.Builder()
 			.AddTestDevice("SIMULATOR")
@@ -44,6 +47,9 @@ public class Ads : MonoBehaviour {
 		playCounter++;
 		if (playCounter > 1) {
 			adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+			if (interstitial != null) {
+				interstitial.Destroy ();
+			}
 			interstitial = new InterstitialAd (adUnitId);
 			interstitialRequest = new AdRequest.Builder().AddTestDevice("SIMULATOR").AddTestDevice("YOUR_TEST_DEVICE_ID").Build();
 			interstitial.LoadAd(interstitialRequest);	

@@ -17,7 +17,7 @@ public class WordHelper
 		randomWordList = new List<string>();
 		// A fixed sample of 10000 draws, with repeats, from words of 3 to 8 letters.
 		for(int i = 0; i < 10000; i++) {
-			randomWordList.Add(wordList[Random.Range(0, wordList.Count-1)]);
+			randomWordList.Add(wordList[Random.Range(0, wordList.Count)]);
 		}
 	}
 
@@ -27,7 +27,7 @@ public class WordHelper
 			// A length above 12 makes Substring throw here.
 			return "FAILFAILFAIL".Substring (0, length);
 		}
-		string word = words [Random.Range (0, words.Count - 1)].Trim().ToUpper();
+		string word = words [Random.Range (0, words.Count)].Trim().ToUpper();
 		return word;
 	}
 	

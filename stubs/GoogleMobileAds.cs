@@ -37,6 +37,10 @@ namespace GoogleMobileAds.Api {
 		public void Hide () {
 			Console.WriteLine ("ad: banner hidden");
 		}
+
+		public void Destroy () {
+			Console.WriteLine ("ad: banner destroyed");
+		}
 	}
 
 	public class InterstitialAd {
@@ -56,6 +60,11 @@ namespace GoogleMobileAds.Api {
 
 		public void Show () {
 			Console.WriteLine ("ad: interstitial shown");
+		}
+
+		public void Destroy () {
+			loaded = false;
+			Console.WriteLine ("ad: interstitial destroyed");
 		}
 	}
 }
