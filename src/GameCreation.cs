@@ -7,7 +7,7 @@ using System;
 
 public class GameCreation : MonoBehaviour {
 
-	private float adjacentHeoffset = 0.75f;
+	private float adjacentHexOffset = 0.75f;
 
 	public GameObject container;
 	public GameObject letterPrefab;
@@ -211,7 +211,7 @@ public class GameCreation : MonoBehaviour {
 		}
 		// With tileWidth 1 and tileHeight 1, col 2 row 3 lands at x = 2 × 1.5 + 0.75 = 3.75, y =
 		// -1.5.
-		float x = (col * (tileWidth  * (adjacentHeoffset * 2))) + ((row % 2) * (tileWidth  * adjacentHeoffset));
+		float x = (col * (tileWidth  * (adjacentHexOffset * 2))) + ((row % 2) * (tileWidth  * adjacentHexOffset));
 		float y = -row * (tileHeight/ 2);
 
 		letter.transform.parent = container.transform;

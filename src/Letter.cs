@@ -29,7 +29,7 @@ public class Letter : MonoBehaviour {
 	/// <summary>
 	/// Lazy lookup, so these getters work even when called before Start.
 	/// </summary>
-	SpriteRenderer getBakgroundComponent(){
+	SpriteRenderer getBackgroundComponent(){
 		if (background == null) {
 			background = GetComponent<SpriteRenderer> ();
 		} 
@@ -84,7 +84,7 @@ public class Letter : MonoBehaviour {
 		// unchanged until a reset.
 		if (!isAllUsedUp) {
 			hasBeenHit = isHit;
-			getBakgroundComponent().sprite = activeBackground;
+			getBackgroundComponent().sprite = activeBackground;
 			getLetterComponent().color = Color.white;
 			isAllUsedUp = true;
 			SoundManager.PlaySound ("click");
@@ -98,13 +98,13 @@ public class Letter : MonoBehaviour {
 	public void setCorrect(bool isCorrect){
 		if (isCorrect) {
 			SoundManager.PlaySound("correct");
-			getBakgroundComponent().sprite = correctBackground;
+			getBackgroundComponent().sprite = correctBackground;
 			if(associatedLink != null){
 				associatedLink.SetColor(Constants.COLOR_CORRECT);
 			}
 		} else {
 			SoundManager.PlaySound("wrong");
-			getBakgroundComponent().sprite = wrongBackground;
+			getBackgroundComponent().sprite = wrongBackground;
 			if(associatedLink != null){
 				associatedLink.SetColor(Constants.COLOR_WRONG);
 			}
@@ -117,7 +117,7 @@ public class Letter : MonoBehaviour {
 		this.enabled = true;
 		isAllUsedUp = false;
 		hasBeenHit = false;
-		getBakgroundComponent().sprite = defaultBackground;
+		getBackgroundComponent().sprite = defaultBackground;
 		getLetterComponent().color = Color.black;
 		if (associatedLink != null) {
 			Destroy (associatedLink.gameObject);
@@ -135,7 +135,7 @@ public class Letter : MonoBehaviour {
 		col = 0;
 		isRandom = true;
 		hasBeenHit = false;
-		getBakgroundComponent().sprite = defaultBackground;
+		getBackgroundComponent().sprite = defaultBackground;
 		getLetterComponent().color = Color.black;
 		if (associatedLink != null) {
 			Destroy (associatedLink.gameObject);

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class Timer : MonoBehaviour {
 	public float total_default_time_in_seconds = 60f;
 	Text timer;
-	Animator timerAnimatior;
+	Animator timerAnimator;
 	float total_remaining_time_in_seconds;
 	float total_elapsed_time_in_seconds;
 	public bool isRunning;
@@ -35,10 +35,10 @@ public class Timer : MonoBehaviour {
 
 	public void AddSeconds(int seconds){
 		total_remaining_time_in_seconds += seconds;
-		// Only losses fire the animation, and timerAnimatior must already be cached by a running
+		// Only losses fire the animation, and timerAnimator must already be cached by a running
 		// Update.
 		if (seconds < 0) {
-			timerAnimatior.SetTrigger ("lostTime");
+			timerAnimator.SetTrigger ("lostTime");
 		}
 	}
 
@@ -56,14 +56,14 @@ public class Timer : MonoBehaviour {
 		}
 		// Minutes are folded into the seconds, so 75.4 seconds left shows as 75:40, the right
 		// field being the first two millisecond digits.
-		string minutes = ((time.Seconds + (offsetMin*60)).ToString ()).PadLeft (2,'0');
-		string miliseconds = (time.Milliseconds.ToString ()).PadLeft(3, '0').Substring(0, 2);
-		timer.text = String.Format("{0}:{1}",  minutes, miliseconds);
+		string seconds = ((time.Seconds + (offsetMin*60)).ToString ()).PadLeft (2,'0');
+		string hundredths = (time.Milliseconds.ToString ()).PadLeft(3, '0').Substring(0, 2);
+		timer.text = String.Format("{0}:{1}",  seconds, hundredths);
 
 		if (time.TotalSeconds < 10) {
-			timerAnimatior.SetBool ("timeLow", true);
+			timerAnimator.SetBool ("timeLow", true);
 		} else {
-			timerAnimatior.SetBool ("timeLow", false);
+			timerAnimator.SetBool ("timeLow", false);
 		}
 	}
 
@@ -72,8 +72,8 @@ public class Timer : MonoBehaviour {
 		if (timer == null) {
 			timer = this.transform.Find ("time_display").GetComponent<Text> ();
 		}
-		if (timerAnimatior == null) {
-			timerAnimatior = timer.gameObject.GetComponent<Animator> ();
+		if (timerAnimator == null) {
+			timerAnimator = timer.gameObject.GetComponent<Animator> ();
 		}
 	}
 
