@@ -59,17 +59,17 @@ public class Menu : MonoBehaviour
 
 	public void PlayDefault() {
 		// Game modes: 0 default, 1 minute mania, 2 speed stream; 3 is set for the tutorial.
-		PlayerPrefs.SetInt (Constants.GAME_MODE, 0);
+		PlayerPrefs.SetInt (Constants.GAME_MODE, (int) GameMode.Marathon);
 		Play ();
 	}
 
 	public void PlayMinuteMania() {
-		PlayerPrefs.SetInt (Constants.GAME_MODE, 1);
+		PlayerPrefs.SetInt (Constants.GAME_MODE, (int) GameMode.MinuteMania);
 		Play ();
 	}
 
 	public void PlaySpeedStream() {
-		PlayerPrefs.SetInt (Constants.GAME_MODE, 2);
+		PlayerPrefs.SetInt (Constants.GAME_MODE, (int) GameMode.QuickFire);
 		Play ();
 	}
 	public void LevelSelect ()

@@ -38,7 +38,7 @@ public class ScoreKeeper : MonoBehaviour {
 	int calculateValue(string word){
 		// Game mode 0 scores at face value and every other mode doubles it; for example, letters
 		// worth 3, 1 and 4 give 8 in mode 0 and 16 otherwise.
-		int multiplier = PlayerPrefs.GetInt (Constants.GAME_MODE) == 0 ? 1 : 2;
+		int multiplier = PlayerPrefs.GetInt (Constants.GAME_MODE) == (int) GameMode.Marathon ? 1 : 2;
 		int value = 0;
 		foreach(char letter in word){
 			// Every character must be a key of LETTER_VALUES, including its case, or the

@@ -22,7 +22,7 @@ public class Splash : MonoBehaviour {
 			SceneManager.LoadScene ("Scenes/Home");
 		} else {
 			//start tutorial
-			PlayerPrefs.SetInt(Constants.GAME_MODE, 3);
+			PlayerPrefs.SetInt(Constants.GAME_MODE, (int) GameMode.Tutorial);
 			SceneManager.LoadScene ("Scenes/Tutorial");
 		}
 	}
