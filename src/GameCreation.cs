@@ -160,12 +160,11 @@ public class GameCreation : MonoBehaviour {
 
 		List<GameObject> listOfTiles = new List<GameObject>();
 
-        int wordChainCount = WordChainCount;
 		// Path columns are offset from 16 columns before the newest one, e.g. lastCol 28 puts path
 		// column 3 at tile column 15.
 		int lastColFromNewest = lastCol - 16;
 
-        List<int[]> currentWord = WordChainCollection[wordChainCount];
+        List<int[]> currentWord = WordChainCollection[WordChainCount];
 		foreach (int[] tileIndex in currentWord) {
             listOfTiles.Add(GameObject.Find("Letter-" + (tileIndex[0] + lastColFromNewest) + "-" + tileIndex[1]));
         }
@@ -181,8 +180,7 @@ public class GameCreation : MonoBehaviour {
 			GetSurroundingTiles (x).Count > 2 );
 		
 		if (options.Count > 1) {
-			GameObject nextTileStart = options [UnityEngine.Random.Range (0, options.Count - 1)];
-			return nextTileStart;
+			return options [UnityEngine.Random.Range (0, options.Count - 1)];
 		} else {
 			waitForNextBoard = true;
 			CurrentWordChain.Clear ();

@@ -27,8 +27,7 @@ public class WordHelper
 			// A length above 12 makes Substring throw here.
 			return "FAILFAILFAIL".Substring (0, length);
 		}
-		string word = words [Random.Range (0, words.Count)].Trim().ToUpper();
-		return word;
+		return words [Random.Range (0, words.Count)].Trim().ToUpper();
 	}
 	
 
